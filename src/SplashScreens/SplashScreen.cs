@@ -52,7 +52,7 @@ namespace SplashScreens
 
         private void SplashScreenStart(bool _alreadyLoad = false)
         {
-            MenuBuilders.DesignPatterns.Singleton<MenuBuilders.Manager>.Instance.Loader<Menus.Loading>().LoadDataDeleguate(_menuLoading =>
+            MenuBuilders.DesignPatterns.Singleton<MenuBuilders.Manager>.Instance.Loader<Loading>().LoadDataDeleguate(_menuLoading =>
             {
                 // Keeps the loading menu up for at least minTimeLoadingMenu seconds.
                 _menuLoading.SetMinLoadTime(this.minTimeLoadingMenu);
