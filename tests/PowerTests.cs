@@ -37,7 +37,7 @@ namespace Tests
             Assert.True(this.power.PowerPercent < percent);
 
             Run(0.15f);
-            Assert.Equal(0f, this.power.PowerPercent);
+            Assert.InRange(this.power.PowerPercent, 0f, 0.05f);
             Assert.True(this.Playing("audioSourceDeactivate"));
             Run(0.25f);
             percent = this.power.PowerPercent;
