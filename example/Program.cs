@@ -186,7 +186,7 @@ namespace Example
             return new Vector3(0f, planetRadius * Mathf.Cos(radians), planetRadius * Mathf.Sin(radians));
         }
 
-        private static T Add<T>(GameObject _gameObject, params object[] _fields) where T : Component
+        public static T Add<T>(GameObject _gameObject, params object[] _fields) where T : Component
         {
             T component = _gameObject.AddComponent<T>();
             Set(component, _fields);

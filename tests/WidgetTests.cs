@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DesignPatterns;
+using Example;
 using Uis.Components;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,9 +16,7 @@ namespace Tests
             GameObject gameObject = new GameObject("Widget");
             gameObject.SetActive(false);
             gameObject.AddComponent<TControl>();
-            T widget = gameObject.AddComponent<T>();
-            for (int i = 0; i < _fields.Length; i += 2)
-                Engine.Set(widget, (string)_fields[i], _fields[i + 1]);
+            T widget = Program.Add<T>(gameObject, _fields);
             gameObject.SetActive(true);
             return widget;
         }
