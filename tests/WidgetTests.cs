@@ -70,12 +70,15 @@ namespace Tests
         {
             CanvasGroup panel = new GameObject("Panel").AddComponent<CanvasGroup>();
             DropdownHideWhenOpen hide = Widget<Dropdown, DropdownHideWhenOpen>("canvasGroups", new List<CanvasGroup> { panel });
+            DropdownHideWhenOpen other = Widget<Dropdown, DropdownHideWhenOpen>("canvasGroups", new List<CanvasGroup>());
             Run(0.1f);
             Assert.Equal(1f, panel.alpha);
 
             hide.GetComponent<Dropdown>().Show();
             Run(0.2f);
             Assert.True(panel.alpha < 1f && panel.alpha > 0.1f);
+            // Another dropdown opening leaves this one's fade running.
+            other.GetComponent<Dropdown>().Show();
             Run(0.1f);
             Assert.Equal(0.1f, panel.alpha);
 

@@ -23,6 +23,7 @@ namespace Uis.Components
         private UnityEngine.UI.Dropdown dropdown;
         private int numberElementAtStart;
         private bool dropdownOpen;
+        private List<CoroutineHandle> fades = new List<CoroutineHandle>();
 
         public void Awake()
         {
@@ -41,10 +42,12 @@ namespace Uis.Components
             bool open = (this.dropdown.transform.childCount > this.numberElementAtStart);
             if (open != this.dropdownOpen)
             {
-                Timing.KillCoroutines();
+                foreach (CoroutineHandle fade in this.fades)
+                    Timing.KillCoroutines(fade);
+                this.fades.Clear();
                 this.dropdownOpen = open;
                 foreach (CanvasGroup canvasGroup in this.canvasGroups)
-                    Timing.RunCoroutine(this.Fade(this.dropdownOpen ? this.openAlpha : 1f, canvasGroup, 1f / this.fadeDuration));
+                    this.fades.Add(Timing.RunCoroutine(this.Fade(this.dropdownOpen ? this.openAlpha : 1f, canvasGroup, 1f / this.fadeDuration)));
             }
         }
 
