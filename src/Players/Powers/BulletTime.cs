@@ -32,6 +32,7 @@ namespace Players.Powers
         [SerializeField]
         private AnimationCurve bloomIntensityCurve;
         private BloomOptimized bloomOptimized;
+        private CoroutineHandle fadeShake;
 
 
         public override void ActivatePower(Action _callback = null)
@@ -48,7 +49,7 @@ namespace Players.Powers
             Ambient.FadePitch(1f, this.timeSpeedMusic, this.timeSpeedFadeDuration);
 
             Timing.RunCoroutine(this.BulletTimeBloom());
-            Timing.RunCoroutine(this.FadeShake(false));
+            this.fadeShake = Timing.RunCoroutine(this.FadeShake(false));
 
             if (_callback != null)
                 _callback();
@@ -61,7 +62,7 @@ namespace Players.Powers
             Ambient.FadePitch(this.timeSpeedMusic, 1f, this.timeSpeedFadeDuration);
 
             Timing.RunCoroutine(this.BulletTimeBloom());
-            Timing.RunCoroutine(this.FadeShake(true));
+            this.fadeShake = Timing.RunCoroutine(this.FadeShake(true));
 
             if (_callback != null)
                 _callback();
@@ -75,6 +76,8 @@ namespace Players.Powers
 
         public override void DeathResetPower(Action _callback = null)
         {
+            // A shake ramp still running would turn the shake back on.
+            Timing.KillCoroutines(this.fadeShake);
             Singleton<Cam>.Instance.ShakeLongRunDisable();
             // Zero durations snap speed, rotation and pitch back to normal at once on death.
             Time.SpeedDesired(1f, 0f);
