@@ -81,11 +81,11 @@ namespace Players.Powers
             Collider[] colliders = Physics.OverlapSphere(SingleMonoBehavior<Player>.Instance.CollisionCenterPosition, SingleMonoBehavior<Player>.Instance.CollisionRadius, Layers.PowerTrigger.Mask);
             foreach (Collider collider in colliders)
             {
-                Spiderweb spiders = collider.GetComponent<Spiderweb>();
+                Spiderweb spiderweb = collider.GetComponent<Spiderweb>();
                 // Checking Activated stops a web still overlapped on later frames from being
                 // deactivated again.
-                if (spiders && spiders.Activated)
-                    spiders.Deactivate(true);
+                if (spiderweb && spiderweb.Activated)
+                    spiderweb.Deactivate(true);
             }
         }
 
